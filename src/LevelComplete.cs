@@ -75,8 +75,8 @@ public class LevelComplete : MonoBehaviour
 		//For distance text
 		distancetxt=GameObject.Find("distancetxt").guiText;
 		// Font scales with screen width, e.g. 1280 px wide gives (int)(44.8) = 44.
-		distancetxt.guiText.fontSize=(int)(Screen.width*0.035f);
-		distancetxt.guiText.text=cameraswitch.distance.ToString();
+		distancetxt.fontSize=(int)(Screen.width*0.035f);
+		distancetxt.text=cameraswitch.distance.ToString();
 		
 		
 		//For money text 
@@ -93,8 +93,8 @@ public class LevelComplete : MonoBehaviour
 		
 		
 		moneytxt=GameObject.Find("moneytxt").guiText;
-		moneytxt.guiText.fontSize=(int)(Screen.width*0.035f);
-		moneytxt.guiText.text=totscore.ToString();
+		moneytxt.fontSize=(int)(Screen.width*0.035f);
+		moneytxt.text=totscore.ToString();
 		
 		//To use the button resolution indpendent design
 		allTextures = transform.GetComponentsInChildren<GUITexture>();

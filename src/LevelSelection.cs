@@ -80,8 +80,8 @@ public class LevelSelection : MonoBehaviour
 		
 		
 		coinstext=GameObject.Find("coinstext").guiText;
-		coinstext.guiText.text=PlayerPrefs.GetInt("score").ToString();
-		coinstext.guiText.fontSize=(int)(Screen.width*0.03f);
+		coinstext.text=PlayerPrefs.GetInt("score").ToString();
+		coinstext.fontSize=(int)(Screen.width*0.03f);
 		
 		
 		plus=GUIUtils.FindAndFit("plus_btn");
@@ -144,14 +144,14 @@ public class LevelSelection : MonoBehaviour
 				
 				// The texture itself is the lock state: the unlock image means the track is
 				// playable.
-				if(city.guiTexture.texture == cunlock)
+				if(city.texture == cunlock)
 				{
 					level=2;					
 					Application.LoadLevel("BikeSelection");			
 					
 				}
 				
-				if(city.guiTexture.texture == clock)
+				if(city.texture == clock)
 				{
 					if(tcoins>=levelprice[1])
 					{
@@ -167,10 +167,10 @@ public class LevelSelection : MonoBehaviour
 						
 						// Swapping the texture here makes the checks below fail, so a successful
 						// buy neither opens the store nor starts the track on the same tap.
-						city.guiTexture.texture = cunlock;
+						city.texture = cunlock;
 					}
 					
-					if(city.guiTexture.texture == clock)
+					if(city.texture == clock)
 					{
 						if(tcoins<levelprice[1])
 						{
@@ -188,7 +188,7 @@ public class LevelSelection : MonoBehaviour
 				{
 					ButtonSound();
 					
-					if(snow.guiTexture.texture == sunlock)
+					if(snow.texture == sunlock)
 					{
 						level=3;
 						
@@ -196,7 +196,7 @@ public class LevelSelection : MonoBehaviour
 					
 					}
 					
-					if(snow.guiTexture.texture == slock)
+					if(snow.texture == slock)
 					{
 						if(tcoins>=levelprice[2])
 						{
@@ -208,12 +208,12 @@ public class LevelSelection : MonoBehaviour
 							tcoins-=levelprice[2];			
 							PlayerPrefs.SetInt("score",tcoins);
 							
-							snow.guiTexture.texture = sunlock;
+							snow.texture = sunlock;
 						}
 						
 						
 						
-						if(snow.guiTexture.texture == slock)
+						if(snow.texture == slock)
 						{
 							if(tcoins<levelprice[2])
 							{
@@ -249,25 +249,25 @@ public class LevelSelection : MonoBehaviour
 		// or 1 leaves the texture set in the scene.
 		if(PlayerPrefs.GetInt("level2buyed",level2buyed)==1)
 		{
-			city.guiTexture.texture=cunlock;
+			city.texture=cunlock;
 		}
 
 		if(PlayerPrefs.GetInt("level2buyed",level2buyed)==0)
 		{
-			city.guiTexture.texture=clock;
+			city.texture=clock;
 		}
 
 
 		if(PlayerPrefs.GetInt("level4buyed",level4buyed)==1)
 		{
 
-			snow.guiTexture.texture=sunlock;
+			snow.texture=sunlock;
 
 		}
 
 		if(PlayerPrefs.GetInt("level4buyed",level4buyed)==0)
 		{
-			snow.guiTexture.texture=slock;
+			snow.texture=slock;
 		}
 
 	}

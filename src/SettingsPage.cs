@@ -127,7 +127,7 @@ public class SettingsPage : MonoBehaviour {
 		if(sound)
 		{
 			AudioListener.volume = 1;
-			soundbutton.guiTexture.texture = soundon;
+			soundbutton.texture = soundon;
 			// Stored as the text "True" or "False".
 			PlayerPrefs.SetString("sound",sound.ToString());
 			print(sound);
@@ -136,7 +136,7 @@ public class SettingsPage : MonoBehaviour {
 		if(!sound)
 		{
 			AudioListener.volume = 0;
-			soundbutton.guiTexture.texture = soundoff;
+			soundbutton.texture = soundoff;
 			PlayerPrefs.SetString("sound",sound.ToString());
 			print(sound);
 		}

@@ -61,7 +61,6 @@ namespace UnityEngine
 		public Transform transform { get { return gameObject.transform; } }
 		public AudioSource audio { get { return gameObject.Get<AudioSource>(); } }
 		public GUITexture guiTexture { get { return gameObject.Get<GUITexture>(); } }
-		public GUIText guiText { get { return gameObject.Get<GUIText>(); } }
 
 		/// <summary>
 		/// The components of type T on this object and on every object below it.

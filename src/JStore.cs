@@ -52,12 +52,12 @@ public class JStore : MonoBehaviour
         {
             // Only the first frame of a left-button or touch press counts; mousePosition is in
             // pixels, the same space GetScreenRect uses, and its z is dropped.
-            MovingControls(Input.mousePosition);
+            CheckBuyButtons(Input.mousePosition);
         }
     }
 
 
-    void MovingControls(Vector2 position)
+    void CheckBuyButtons(Vector2 position)
     {
 
 
